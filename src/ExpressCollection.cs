@@ -1,0 +1,7 @@
+namespace ThreadDemo
+{
+    public class ExpressCollection:BaseCollection<Express>
+	{
+		
+	}
+}
