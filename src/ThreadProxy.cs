@@ -13,6 +13,7 @@ namespace ThreadDemo
         public ThreadProxy(ExpressCollection list)
         {
             this._list = list;
+            _threads = new Thread[_threadCount];
         }
         public ThreadProxy(int threadCount, ExpressCollection list) : this(list)
         {

@@ -33,5 +33,18 @@ namespace ThreadDemo.Tests
             Thread.Sleep(500);
             Assert.Equal(0, computed);
         }
+
+        [Fact]
+        public void SingleArgumentProxyRunsOneThread()
+        {
+            ExpressCollection list = new ExpressCollection();
+            list.Add(new Express(1, 1));
+            ThreadProxy proxy = new ThreadProxy(list);
+            int computed = 0;
+            proxy.ExpressComputed += (sender, e) => Interlocked.Add(ref computed, e.Result);
+            proxy.Run(true);
+            Thread.Sleep(500);
+            Assert.Equal(2, computed);
+        }
     }
 }
