@@ -20,10 +20,10 @@ namespace ThreadDemo
             _threadCount = threadCount;
             _threads = new Thread[_threadCount];
         }
-        public void Run(bool Re)
+        public void Run(bool restart)
         {
          
-            if (Re)
+            if (restart)
                 _isRun = false;
             if (!_isRun && _list != null && _list.Count>0)
             {
