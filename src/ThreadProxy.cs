@@ -65,13 +65,13 @@ namespace ThreadDemo
                     }
                 }
             }
-            catch (ThreadAbortException ex)
+            catch (ThreadAbortException)
             {
                
                 Thread.ResetAbort();
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
            }
         }
